@@ -41,7 +41,7 @@ namespace DAO.Biometric.Autentia
         bool IDAO.Biometric.IReaderDAO.VerifyOnline(string identificadorUsuario)
         {
             var client = new RestClient();
-            client.BaseUrl = new Uri("https://plugin.autentia.mb:7777/json-handler/");
+            client.BaseUrl = new Uri(!String.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["autentia.url"]) ? System.Configuration.ConfigurationManager.AppSettings["autentia.url"] : "https://plugin.autentia.mb:7777/json-handler/");
             var request = new RestRequest(Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -51,7 +51,7 @@ namespace DAO.Biometric.Autentia
 
             var response = client.Execute(request);
             
-            var deserializer = new RestSharp.Deserializers.JsonDeserializer();
+            var deserializer = new RestSharp.Serialization.Json.JsonSerializer();
 
             if (deserializer.Deserialize<AutentiaResponseJson>(response).ParamsGet.Erc == "0")
             {

@@ -72,7 +72,7 @@ namespace DAO.DataBase.SQLite
                 int index = 0;
                 foreach (string code in codes)
                 {
-                    command.Parameters.AddWithValue("@code" + index, code);
+                    command.Parameters.AddWithValue("@code" + index, (code ?? "").Trim().Trim('\''));
                     index++;
                 }
                 // All three statements run through this one reader call; failures are rolled back

@@ -37,8 +37,9 @@ namespace DAO.DataBase.SQLite
                     // The suffix is the count so far, which keeps the names unique within one
                     // call; two calls on the same command with the same prefix would collide.
                     string name = prefix + names.Count;
-                    // Each value is trimmed before binding, and a null value stays null.
-                    command.Parameters.Add(CommonsDB.CheckParameterStringValue(name, value == null ? null : value.Trim()));
+                    // Each value is trimmed of spaces and of the single quotes callers may wrap
+                    // codes in before binding, and a null value stays null.
+                    command.Parameters.Add(CommonsDB.CheckParameterStringValue(name, value == null ? null : value.Trim().Trim('\'')));
                     names.Add(name);
                 }
             }

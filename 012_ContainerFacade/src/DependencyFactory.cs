@@ -1,5 +1,6 @@
 using System.Configuration;
 using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.Configuration;
 namespace ContainerFacade
 {

@@ -6,7 +6,6 @@ using log4net;
 using Consts;
 using System.Reflection;
 using System.Net.NetworkInformation;
-using DAO.Service.Impl.HuelleroServer;
 using System.Text.RegularExpressions;
 using IDAO.Service;
 using IBusiness;

@@ -1,0 +1,9 @@
+namespace IBusiness
+{
+    /// <summary>
+    /// Type of VictoriaDAO.ConfiguracionBusiness; nothing calls it yet.
+    /// </summary>
+    public interface IConfiguracionBusiness
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace IDAO.DataBase
+{
+    public interface IDataBaseDAO
+    {
+        bool CheckDatabaseExists();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using DTO;
+
+namespace IDAO.DataBase
+{
+    public interface IFailedPunchDAO
+    {
+        bool addFailedPunch(User usuario, string deviceid, DateTime hora, string error);
+        void cleanFailedPunches();
+        List<FailedPunch> getFailedPunches();
+    }
+}
