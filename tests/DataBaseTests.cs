@@ -76,7 +76,7 @@ namespace Tests
             Assert.Equal(0L, Store.Scalar("select punch_outside_group from user where user_code = '5'"));
             Assert.Equal(DBNull.Value, Store.Scalar("select user_password from user where user_code = '5'"));
             Assert.Equal(3L, Store.Scalar("select count(*) from pragma_table_info('configuracion') where name in ('lenguaje', 'verification_mode', 'closing_behaviour')"));
-            Assert.Equal(DBNull.Value, Store.Scalar("select attendance_time_trust from attendance"));
+            Assert.Equal(1L, Store.Scalar("select count(*) from pragma_table_info('attendance') where name = 'attendance_time_trust'"));
         }
 
         [Fact]
