@@ -2,7 +2,7 @@
 // the contract of 007_DAO, with WCF's ServiceHost and BasicHttpBinding on a loopback address
 // taken from its own App.config. Only the operations the back end calls do the server's work,
 // on the stand-in's own data (a file in the service types' DataContract XML); what it receives
-// (enrolments, punches, failed punches) is kept in memory and printed to the console.
+// (enrolments, punches, failed punches) is kept and printed to the console, its record.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -46,9 +46,7 @@ namespace HuelleroServerStandIn
         public const short EXIT_OK = 0;
         public const short EXIT_USER_NOT_FOUND = 3;
 
-        public StandInData Data { get; }
-        public List<Marca> Marcas { get; } = new List<Marca>();
-        public List<IntentoMarcaje> Intentos { get; } = new List<IntentoMarcaje>();
+        private readonly StandInData Data;
 
         public HuelleroServerService(StandInData data)
         {
@@ -180,7 +178,6 @@ namespace HuelleroServerStandIn
             foreach (Marca marca in marcas)
             {
                 Console.WriteLine("RegistrarMarcas: user {0}, group {1}, {2} {3:yyyy-MM-dd HH:mm:ss}, {4}, {5}, device {6}", marca.ID_USUARIO, marca.ID_GRUPO, marca.TIPO_MARCA, marca.FECHA_MARCA, marca.MODO_MARCA, marca.ESTADO_MARCA, marca.VICTORIA_ID);
-                Marcas.Add(marca);
             }
         }
 
@@ -188,8 +185,7 @@ namespace HuelleroServerStandIn
         {
             foreach (IntentoMarcaje intento in intentos)
             {
-                Console.WriteLine("RegistrarIntentosFallidos: user {0}, group {1}, {2:yyyy-MM-dd HH:mm:ss}, {3}, device {4}", intento.ID_USUARIO, intento.ID_GRUPO, intento.FECHA_INTENTO, intento.RAZON_FALLA, intento.VICTORIA_ID);
-                Intentos.Add(intento);
+                Console.WriteLine("RegistrarIntentosFallidos: user {0}, group {1}, {2:yyyy-MM-dd HH:mm:ss}, {3} {4}, device {5}", intento.ID_USUARIO, intento.ID_GRUPO, intento.FECHA_INTENTO, intento.TIPO_INTENTO, intento.RAZON_FALLA, intento.VICTORIA_ID);
             }
         }
 
@@ -208,11 +204,12 @@ namespace HuelleroServerStandIn
         public static void Main(string[] args)
         {
             string address = ConfigurationManager.AppSettings["address"];
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["data"]);
-            HuelleroServerService service = new HuelleroServerService(StandInData.Load(data));
-            using (ServiceHost host = HuelleroServerService.Start(service, address))
+            // The data file is the "data" setting, or the file named on the command line.
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["data"]);
+            StandInData standIn = StandInData.Load(data);
+            using (ServiceHost host = HuelleroServerService.Start(new HuelleroServerService(standIn), address))
             {
-                Console.WriteLine("HuelleroServer stand-in listening on {0} with {1} ({2} users, {3} groups)", address, data, service.Data.usuarios.Length, service.Data.grupos.Length);
+                Console.WriteLine("HuelleroServer stand-in listening on {0} with {1} ({2} users, {3} groups)", address, data, standIn.usuarios.Length, standIn.grupos.Length);
                 Thread.Sleep(Timeout.Infinite);
             }
         }
