@@ -1,6 +1,7 @@
 // What a front end does with the back end: wire the container, check the database, read the
 // device id and run one pass of every sync job against the central server (start the stand-in
-// in stubs/HuelleroServer first).
+// in stubs/HuelleroServer first). With a rut as argument it also verifies that person online
+// through the Autentia reader (start the stand-in in stubs/AutentiaPlugin first).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ using IDAO.DataBase;
 
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
         DependencyFactory.Init();
         DependencyFactory.Resolve<IDataBaseDAO>().CheckDatabaseExists();
@@ -55,6 +56,11 @@ public static class Program
         foreach (var group in DependencyFactory.Resolve<IGroupDAO>().FindAllNotLocal())
         {
             Console.WriteLine("Group {0} {1}", group.Code, group.Name);
+        }
+        if (args.Length > 0)
+        {
+            IReaderDAO autentia = new DAO.Biometric.Autentia.ReaderDAO();
+            Console.WriteLine("Verified online {0}: {1}", args[0], autentia.VerifyOnline(args[0]));
         }
     }
 }
