@@ -54,21 +54,18 @@ namespace Tests
         /// </summary>
         public List<string> Record(string operation, int count)
         {
-            for (int wait = 0; wait < 50; wait++)
+            for (int wait = 1; ; wait++)
             {
+                List<string> lines;
                 lock (record)
                 {
-                    List<string> lines = record.Where(l => l.StartsWith(operation + ":")).ToList();
-                    if (lines.Count >= count)
-                    {
-                        return lines;
-                    }
+                    lines = record.Where(l => l.StartsWith(operation + ":")).ToList();
+                }
+                if (lines.Count >= count || wait == 50)
+                {
+                    return lines;
                 }
                 Thread.Sleep(100);
-            }
-            lock (record)
-            {
-                return record.Where(l => l.StartsWith(operation + ":")).ToList();
             }
         }
 
