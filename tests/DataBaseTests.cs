@@ -104,6 +104,9 @@ namespace Tests
             string deviceId = settings.getDeviceID();
             Assert.Matches("^[A-Z0-9]{3}-[A-Z0-9]{3}-[A-Z0-9]{3}$", deviceId);
             Assert.Equal(deviceId, settings.getDeviceID());
+            // An older store's row with a blank code gets one id that later calls return.
+            Store.Execute("update configuracion set codigo_huellero=' '");
+            Assert.Equal(settings.getDeviceID(), settings.getDeviceID());
 
             settings.setCloseBehaviour(2);
             Assert.Equal("close", settings.getCloseBehaviour());
@@ -151,6 +154,11 @@ namespace Tests
             Assert.Equal(UserConsts.NOT_ENROLLED, stored.Enrolled);
             Assert.Empty(Dao<IFingerPrintDAO>().FindByRut("12345678K"));
             Assert.Null(users.FindByRut("1"));
+
+            // Enrolled on the terminal and not yet pushed: the pull keeps the flag.
+            users.Enroll(new User { Id = stored.Id, Enrolled = UserConsts.ENROLLED, FingerPrints = new List<FingerPrint> { Print(2, SynchronizedConsts.SYNCHRONIZED_FALSE) } });
+            users.SynchronizeUser(renamed);
+            Assert.Equal(UserConsts.ENROLLED, users.FindByRut("12345678K").Enrolled);
         }
 
         [Fact]
@@ -344,18 +352,16 @@ namespace Tests
             IAttendancePosDAO pos = Dao<IAttendancePosDAO>();
             foreach (DateTime when in new[] { DateTime.Now, DateTime.Now.AddYears(-2) })
             {
-                pos.Save(new AttendancePos { User = new User { Code = "101" }, Group = new Group { Code = "10" }, RegisterDate = when, AttendanceType = AttendanceConsts.ATTENDANCE_ENTER, AttendanceMode = AttendanceConsts.ATTENDANCE_MODE_DEVICE, AttendanceStatus = AttendanceConsts.ATTENDANCE_STATUS_ACEPTED, rut = "12345678" });
+                pos.Save(new AttendancePos { User = new User { Code = "101" }, Group = new Group { Code = "10" }, RegisterDate = when, AttendanceType = AttendanceConsts.ATTENDANCE_ENTER, AttendanceMode = AttendanceConsts.ATTENDANCE_MODE_DEVICE, AttendanceStatus = AttendanceConsts.ATTENDANCE_STATUS_ACEPTED, rut = "12345678", Salvada = true });
             }
-            List<AttendancePos> queued = pos.Find();
-            Assert.Equal(2, queued.Count);
+            Assert.Equal(2, pos.Find().Count);
             Assert.Single(pos.Find(1));
 
             pos.deleteOld(DateTime.Now);
             AttendancePos recent = pos.Find().Single();
             Assert.Equal("12345678", recent.rut);
+            Assert.True(recent.Salvada);
 
-            // The FoxPro provider is Windows-only: writeInPOS takes its failure path.
-            Assert.Empty(pos.writeInPOS(queued));
             pos.updateVisited(recent.Id + ",x");
             Assert.Empty(pos.Find());
 

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Consts;
 using DTO;
@@ -63,6 +65,25 @@ namespace Tests
             Assert.False(Commons.GetBoolFromDbStr("1"));
             Assert.Null(Commons.GetNullableDecimalFromDb("abc"));
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Commons.GetMD5Hash("abc"));
+        }
+
+        [Fact]
+        public void SetDefaultCultureReachesNewThreads()
+        {
+            CultureInfo seen = null;
+            Commons.SetDefaultCulture(new CultureInfo("es-CL"));
+            try
+            {
+                Thread thread = new Thread(() => seen = Thread.CurrentThread.CurrentCulture);
+                thread.Start();
+                thread.Join();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+                CultureInfo.DefaultThreadCurrentUICulture = null;
+            }
+            Assert.Equal("es-CL", seen.Name);
         }
 
         private static User Employee(string password)

@@ -48,7 +48,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Zk4500CapturesEnrolsAndIdentifies()
+        public void Zk4500CapturesEnrolsIdentifiesAndVerifies()
         {
             IReaderDAO reader = new DAO.Biometric.ZK4500.ReaderDAO();
             string serial = reader.GetReadersList().Single().SerialNumber;
@@ -68,7 +68,8 @@ namespace Tests
 
             Assert.Same(enrolledA, reader.Identify(capture(3), new List<FingerPrint> { enrolledB, enrolledA }).Single());
             Assert.Empty(reader.Identify(capture(9), new List<FingerPrint> { enrolledB, enrolledA }));
-            Assert.False(reader.Verify(first, enrolledA));
+            Assert.True(reader.Verify(first, enrolledA));
+            Assert.False(reader.Verify(first, enrolledB));
             Assert.Null(reader.Capture("another reader"));
         }
 

@@ -95,6 +95,7 @@ namespace Tests
         {
             data.grupos = new[] { new Grupo { ID_GRUPO = "10", DESCRIPCION_GRUPO = "Operaciones" }, new Grupo { ID_GRUPO = "20", DESCRIPCION_GRUPO = "Administracion" } };
             data.usuarios = new[] { User(101, "12.345.678-5", 10, "usuario", true), User(102, "9.876.543-k", 20, "usuario", false), User(900, "11.111.111-1", 10, "jefe", false) };
+            data.usuarios[0].password = null;
             data.usuarios[2].gruposSupervisados = new[] { 10, 20 };
             data.usuarios[2].permiteMarcaManual = true;
             data.turnos = new[] { new Schedule { ID_USUARIO = 101, HORA_ENTRADA = DateTime.Today.AddHours(8), HORA_SALIDA = DateTime.Today.AddHours(18), DESCRIPCION = "Turno" } };
@@ -156,11 +157,14 @@ namespace Tests
             Assert.Equal(BitConverter.GetBytes(101), Dao<IFingerPrintDAO>().FindByRut("123456785").Single().MinutiaeData);
             Assert.True(Dao<IScheduleDAO>().userInSchedule(101, DateTime.Today.AddHours(12)));
 
+            object printId = Store.Scalar("select fingerprint_id from fingerprint");
             data.usuarios = data.usuarios.Where(u => u.ID_USUARIO != "102").ToArray();
             data.grupos = data.grupos.Take(1).ToArray();
             Serve();
             Assert.True(business.SynchronizeUsersAndGroups(Device));
             Assert.Equal(new[] { "101" }, LocalCodes());
+            // User 101 has no password and didn't change: its print stays as it was.
+            Assert.Equal(printId, Store.Scalar("select fingerprint_id from fingerprint"));
             Assert.Equal(new[] { "10" }, Dao<IGroupDAO>().FindAllNotLocal().Select(g => g.Code));
         }
 

@@ -14,7 +14,7 @@ namespace Tests
     /// </summary>
     public static class Store
     {
-        public const string DatabaseFile = "VictoriaID.db";
+        public const string DatabaseFile = "local.db";
 
         public static void Fresh()
         {

@@ -403,6 +403,7 @@ namespace Business.Impl
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void SynchronizeUserFingerprint(string rut, string id)
         {
+            this._DAOVictoria.deviceId = id;
             User remoteUser =this. _DAOVictoria.FindUserFingerPrints(rut, id);
 
 

@@ -70,7 +70,7 @@ namespace DAO.Biometric.ZK4500
 
         public bool Verify(FingerPrint firstFinger, FingerPrint secondFinger)
         {
-           return false;
+           return Identify(firstFinger, new List<FingerPrint> { secondFinger }).Count > 0;
         }
 
         public ICollection<FingerPrint> Identify(FingerPrint finger, ICollection<FingerPrint> fingerList)

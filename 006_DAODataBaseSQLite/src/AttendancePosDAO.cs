@@ -109,8 +109,8 @@ namespace DAO.DataBase.SQLite
 
                 attendance.User = user;
                 attendance.Group = group;
-                attendance.Salvada = Commons.GetBoolFromDb(row["saved"]);
-                attendance.Consultada = Commons.GetBoolFromDb(row["visited"]);
+                attendance.Salvada = Commons.GetBoolFromDbStr(row["saved"]);
+                attendance.Consultada = Commons.GetBoolFromDbStr(row["visited"]);
                 attendance.rut= Commons.GetStringFromDb(row["rut"]);
                 Attendances.Add(attendance);
             }

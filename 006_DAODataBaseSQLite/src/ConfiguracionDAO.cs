@@ -37,10 +37,9 @@ namespace DAO.DataBase.SQLite
             // A 9-character random string split into groups of 3, e.g. "ABCDEFGHI" may become
             // "ABC-DEF-GHI" if SplitInParts joins with a dash.
             string str2 = Utils.SplitInParts(Utils.RandomString(9), 3);
-            // This inserts a new row rather than updating, so a blank code on an existing row
-            // leaves that row first in id order; the next call reads it again and inserts another
-            // row.
-            SQLiteCommand cmd = new SQLiteCommand("insert into configuracion(codigo_huellero) values(@codigo)");
+            // A blank code on an existing row is filled in place; a row is inserted only when the
+            // table is empty.
+            SQLiteCommand cmd = new SQLiteCommand(table.Rows.Count != 0 ? "update configuracion set codigo_huellero=@codigo;" : "insert into configuracion(codigo_huellero) values(@codigo)");
             cmd.Parameters.AddWithValue("@codigo", str2);
             str = str2;
             LayerDB.ExecuteNonQuery(cmd);

@@ -591,11 +591,8 @@ namespace DAO.DataBase.SQLite
                 List<FingerPrint> fingerPrints = new List<FingerPrint>();
                 FingerPrint fingerPrint = null;
 
-                // Only fingerprints already marked synchronized are loaded, so
-                // falseSynchronizedCount below counts rows from this filtered list.
-                command.CommandText = "select fingerprint_id,fingerprint_type,synchronized from fingerprint where user_id = @user_id and synchronized=@synchronized;";
+                command.CommandText = "select fingerprint_id,fingerprint_type,synchronized from fingerprint where user_id = @user_id;";
                 command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_id", userId));
-                command.Parameters.Add(CommonsDB.CheckParameterStringValue("@synchronized", SynchronizedConsts.SYNCHRONIZED_TRUE));
 
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 {

@@ -54,6 +54,13 @@ namespace Helpers
             }
             catch { }
 
+            try
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+                CultureInfo.DefaultThreadCurrentUICulture = culture;
+            }
+            catch { }
+
         }
 
         /// <summary>

@@ -151,8 +151,13 @@ namespace HuelleroServerStandIn
             return ObtenerTurnosHorarios2(fechaReferencia, null, new[] { int.Parse(user.ID_USUARIO) });
         }
 
+        // A server can't tell which terminal asks without its code.
         public DateTime SincronizarHora(string codigoHuellero)
         {
+            if (string.IsNullOrEmpty(codigoHuellero))
+            {
+                throw new FaultException("codigoHuellero is required");
+            }
             return DateTime.Now;
         }
 

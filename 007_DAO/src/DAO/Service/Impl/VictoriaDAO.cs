@@ -159,13 +159,13 @@ namespace DAO.Service.Impl
                                 {
                                     user.password = us.password.ToString().Trim();
                                 }
-                                else { us.password = ""; }
+                                else { user.password = ""; }
 
                                 if (us.tipoUsuario != null)
                                 {
                                     user.tipoUsuario = us.tipoUsuario.ToString().Trim();
                                 }
-                                else { us.tipoUsuario = ""; }
+                                else { user.tipoUsuario = ""; }
 
                                 // Supervisor Grupo
                                 if (us.gruposSupervisados != null)
