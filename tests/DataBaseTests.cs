@@ -159,6 +159,10 @@ namespace Tests
             users.Enroll(new User { Id = stored.Id, Enrolled = UserConsts.ENROLLED, FingerPrints = new List<FingerPrint> { Print(2, SynchronizedConsts.SYNCHRONIZED_FALSE) } });
             users.SynchronizeUser(renamed);
             Assert.Equal(UserConsts.ENROLLED, users.FindByRut("12345678K").Enrolled);
+
+            // An enrolment that can't be stored is not passed off as done.
+            Assert.ThrowsAny<Exception>(() => users.Enroll(new User { Id = stored.Id, Enrolled = UserConsts.NOT_ENROLLED }));
+            Assert.Equal(UserConsts.ENROLLED, users.FindByRut("12345678K").Enrolled);
         }
 
         [Fact]
@@ -193,9 +197,16 @@ namespace Tests
             users.RemoveExpiredLocalUsers(DateTime.Now.AddDays(-30));
             Assert.Equal(new[] { "101", "102" }, Codes(users.FindAll()));
 
+            FingerPrint second = Print(5, SynchronizedConsts.SYNCHRONIZED_TRUE);
+            second.User = users.FindByRut("2");
+            Dao<IFingerPrintDAO>().Save(second);
             users.SynchronizeDeletedUsers(new List<string> { "'101'" });
             Assert.Equal(new[] { "101" }, Codes(users.FindAll()));
             Assert.Single(users.FindAll().Single().FingerPrints);
+            // The removed user's print goes with it.
+            Assert.Equal(1L, Store.Scalar("select count(*) from fingerprint"));
+            // The same user loaded twice is one user, in a set too.
+            Assert.Single(users.FindAll().Concat(users.FindAll()).Distinct());
         }
 
         [Fact]
@@ -292,8 +303,10 @@ namespace Tests
         public void FailedPunchesAreAddedReadAndCleaned()
         {
             IFailedPunchDAO failed = Dao<IFailedPunchDAO>();
-            failed.addFailedPunch(new User { Code = "101", Group = new Group { Code = "10", Name = "Operaciones" } }, "ABC-DEF-GHI", new DateTime(2026, 1, 2, 3, 4, 5), "Huella no reconocida");
+            Assert.True(failed.addFailedPunch(new User { Code = "101", Group = new Group { Code = "10", Name = "Operaciones" } }, "ABC-DEF-GHI", new DateTime(2026, 1, 2, 3, 4, 5), "Huella no reconocida"));
             failed.addFailedPunch(new User { Code = "102", Group = new Group { Code = "X" } }, "ABC-DEF-GHI", DateTime.Now, "Fuera de turno");
+            // A punch with no date is not stored, and says so.
+            Assert.False(failed.addFailedPunch(new User { Code = "103", Group = new Group { Code = "10" } }, "ABC-DEF-GHI", DateTime.MinValue, "Huella no reconocida"));
 
             List<FailedPunch> punches = failed.getFailedPunches();
             Assert.Equal(2, punches.Count);

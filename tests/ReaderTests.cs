@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using AutentiaPluginStandIn;
 using ContainerFacade;
 using DTO;
@@ -52,11 +53,14 @@ namespace Tests
         {
             IReaderDAO reader = new DAO.Biometric.ZK4500.ReaderDAO();
             string serial = reader.GetReadersList().Single().SerialNumber;
-            System.Func<byte, FingerPrint> capture = seed =>
+            FingerPrint capture(byte seed, string on = null)
             {
                 libzkfpcsharp.SimulatedZkReader.FingerOnReader = Finger(288 * 371, seed);
-                return reader.Capture(serial);
-            };
+                // A capture that never ends fails here instead of hanging the run.
+                Task<FingerPrint> captured = Task.Run(() => reader.Capture(on ?? serial));
+                Assert.True(captured.Wait(10000), "the capture did not end");
+                return captured.Result;
+            }
 
             FingerPrint first = capture(3);
             Assert.Equal(288 * 371, first.ImageView.Length);
@@ -71,6 +75,19 @@ namespace Tests
             Assert.True(reader.Verify(first, enrolledA));
             Assert.False(reader.Verify(first, enrolledB));
             Assert.Null(reader.Capture("another reader"));
+
+            // With two readers, a capture on the second leaves the first free.
+            string[] attached = libzkfpcsharp.SimulatedZkReader.SerialNumbers;
+            libzkfpcsharp.SimulatedZkReader.SerialNumbers = new[] { "ZK-A", "ZK-B" };
+            try
+            {
+                Assert.NotNull(capture(3, reader.GetReadersList().Last().SerialNumber));
+                Assert.Equal(2, reader.GetReadersList().Count);
+            }
+            finally
+            {
+                libzkfpcsharp.SimulatedZkReader.SerialNumbers = attached;
+            }
         }
 
         [Fact]
@@ -91,9 +108,9 @@ namespace Tests
         {
             AutentiaPlugin plugin = new AutentiaPlugin(new[] { "12.345.678-5" });
             plugin.Start(System.Configuration.ConfigurationManager.AppSettings["autentia.url"]);
+            IReaderDAO reader = new DAO.Biometric.Autentia.ReaderDAO();
             try
             {
-                IReaderDAO reader = new DAO.Biometric.Autentia.ReaderDAO();
                 Assert.True(reader.VerifyOnline("12345678-5"));
                 Assert.False(reader.VerifyOnline("9876543-K"));
             }
@@ -101,6 +118,9 @@ namespace Tests
             {
                 plugin.Stop();
             }
+            // Unreachable, the plugin verifies nobody; two prints are never a match here.
+            Assert.False(reader.VerifyOnline("12345678-5"));
+            Assert.False(reader.Verify(new FingerPrint { MinutiaeData = new byte[] { 1 } }, new FingerPrint { MinutiaeData = new byte[] { 2 } }));
         }
     }
 }

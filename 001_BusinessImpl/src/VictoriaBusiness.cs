@@ -224,7 +224,7 @@ namespace Business.Impl
                 }
                 else
                 {
-                    _DAOUser.SynchronizeDeletedUsers(new List<String>());
+                    _DAOSupervisor.SynchronizeDeletedSups(new List<String>());
                 }
              
               #endregion
@@ -255,6 +255,7 @@ namespace Business.Impl
             }
             catch (Exception e)
             {                
+                Log.Error(e);
                 return false;
             }
         }
@@ -383,9 +384,8 @@ namespace Business.Impl
 
             if (this._DAOVictoria.RegisterFailedPunches(failedPunches))
             {
-                // Every stored failed punch is cleared, not just the ones sent. Any added between
-                // the read and this call are lost.
-                this._DAOFailedPunch.cleanFailedPunches();
+                // Only the failed punches sent are cleared; any added since the read stay.
+                this._DAOFailedPunch.cleanFailedPunches(failedPunches.Max(p => p.Id));
             }
             return retValue;
         }

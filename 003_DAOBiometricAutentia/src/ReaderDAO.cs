@@ -35,7 +35,8 @@ namespace DAO.Biometric.Autentia
 
         bool IDAO.Biometric.IReaderDAO.Verify(DTO.FingerPrint firstFinger, DTO.FingerPrint secondFinger)
         {
-            return true;
+            // This reader compares no prints itself: people are verified online only.
+            return false;
         }
 
         bool IDAO.Biometric.IReaderDAO.VerifyOnline(string identificadorUsuario)
@@ -53,7 +54,8 @@ namespace DAO.Biometric.Autentia
             
             var deserializer = new RestSharp.Serialization.Json.JsonSerializer();
 
-            if (deserializer.Deserialize<AutentiaResponseJson>(response).ParamsGet.Erc == "0")
+            // An unreachable plugin or an answer without ParamsGet verifies nobody.
+            if (response.IsSuccessful && deserializer.Deserialize<AutentiaResponseJson>(response)?.ParamsGet?.Erc == "0")
             {
                 return true;
             }

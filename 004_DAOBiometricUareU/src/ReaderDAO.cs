@@ -180,8 +180,9 @@ namespace DAO.Biometric.UareU
                     returnFingerPrint.width = getFingerprintWidth();
                     returnFingerPrint.height = getFingerprintHeight();
                 }
-                catch
+                catch (Exception e)
                 {
+                    Log.Error(e);
                 }
             }
 

@@ -171,9 +171,10 @@ namespace DAO.Biometric.ZK4500
                         }
                     }
                 }
-                // Reached only when the merge or the add failed, so the result is null.
-                zkfp2.DBFree(DBCache);
             }
+            // Reached when the prints are too few or the merge or the add failed, so the result
+            // is null.
+            zkfp2.DBFree(DBCache);
             return previousFinger;
         }
 
@@ -181,6 +182,7 @@ namespace DAO.Biometric.ZK4500
         public FingerPrint Capture(string readerId)
         {
             FingerPrint capturedFinger = null;
+            IntPtr foundReader = IntPtr.Zero;
 
             try { 
                 for (int i = 0; i < 3; i++)
@@ -189,7 +191,7 @@ namespace DAO.Biometric.ZK4500
                 }
 
                 if (state == 1) {
-                    IntPtr foundReader = getReader(readerId);
+                    foundReader = getReader(readerId);
                     if (foundReader == IntPtr.Zero){
                         return null;
                     }            
@@ -210,6 +212,8 @@ namespace DAO.Biometric.ZK4500
 
                     byte[] imgView = new byte[fpWidth * fpHeight];
                     byte[] imgFingerprint = new byte[2048];
+                    // size goes in as the template buffer's capacity.
+                    size = imgFingerprint.Length;
 
                     //Captura de huella dactilar digital
                     while (zkfp2.AcquireFingerprint(foundReader, imgView, imgFingerprint, ref size) != 0)
@@ -232,6 +236,8 @@ namespace DAO.Biometric.ZK4500
             } catch (Exception e) {
                 Log.Error(e);
                 return null;
+            } finally {
+                if (foundReader != IntPtr.Zero) zkfp2.CloseDevice(foundReader);
             }
             return capturedFinger;
         }
@@ -298,12 +304,13 @@ namespace DAO.Biometric.ZK4500
                 for (int i = 0; i < readersCount; i++)
                 {
                     IntPtr foundReader = zkfp2.OpenDevice(i);
-                    // Readers that do not match are opened here but not closed. The matching
-                    // handle is returned still open.
+                    // Readers that do not match are closed again. The matching handle is returned
+                    // still open, and Capture closes it.
                     if (getSnReader(foundReader) == snReader)
                     {
                         return foundReader;
                     }
+                    zkfp2.CloseDevice(foundReader);
                 }
             }
             return IntPtr.Zero;

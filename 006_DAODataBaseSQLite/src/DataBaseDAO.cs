@@ -594,7 +594,7 @@ namespace DAO.DataBase.SQLite
 
                     // The resource name must match the embedded script.sql exactly. If it does
                     // not, GetManifestResourceStream returns null, the StreamReader constructor
-                    // throws, and the empty catch swallows it, leaving the database unbuilt.
+                    // throws, and the catch logs it, leaving the database unbuilt.
                     using (Stream strm = Assembly.GetExecutingAssembly().GetManifestResourceStream(@"DAO.Text.Resources.script.sql"))
                     using (StreamReader sr = new StreamReader(strm))
                     {
@@ -613,9 +613,9 @@ namespace DAO.DataBase.SQLite
                         connection.Close();
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    Log.Error(ex);
                 }
             }
 

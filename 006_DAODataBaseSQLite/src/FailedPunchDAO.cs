@@ -17,7 +17,7 @@ namespace DAO.DataBase.SQLite
         public bool addFailedPunch(User usuario, string deviceid, DateTime hora, string error)
         {
             log4net.ILog log = log4net.LogManager.GetLogger(typeof(FailedPunchDAO));
-            SQLiteCommand cmd = new SQLiteCommand("insert into FailedPunch(user_id, punch_date, error, group_id, group_name, device_id)values(@userid,@date,@error, @group_id, @group_name, @device_id)");
+            SQLiteCommand cmd = new SQLiteCommand("insert into FailedPunch(user_id, punch_date, error, group_id, group_name, device_id)values(@userid,@date,@error, @group_id, @group_name, @device_id); select last_insert_rowid();");
             // Convert.ToInt32 throws if the user code is not numeric, so such a punch is never
             // recorded.
             cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@userid", new int?(Convert.ToInt32(usuario.Code))));
@@ -34,13 +34,11 @@ namespace DAO.DataBase.SQLite
             {
             }
             cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@group_id", new int?(num)));
-            // This reads usuario.Group directly, so a null group throws here even though the code
-            // lookup above swallowed the same failure.
-            cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@group_name", usuario.Group.Name));
+            // A user with no group is recorded with no group name.
+            cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@group_name", usuario.Group?.Name));
             cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@device_id", deviceid));
-            // Returns true only when the insert reported zero affected rows, so a successful
-            // single-row insert returns false.
-            return (LayerDB.ExecuteNonQuery(cmd) == 0);
+            // The new row's id comes back on success; a failed insert gives 0.
+            return (LayerDB.ExecuteNonQuery(cmd) > 0);
         }
 
         /// <summary>
@@ -49,6 +47,16 @@ namespace DAO.DataBase.SQLite
         public void cleanFailedPunches()
         {
             LayerDB.ExecuteNonQuery(new SQLiteCommand("delete from FailedPunch"));
+        }
+
+        /// <summary>
+        /// Deletes the failed punches up to lastId, the ones read before it.
+        /// </summary>
+        public void cleanFailedPunches(int lastId)
+        {
+            SQLiteCommand cmd = new SQLiteCommand("delete from FailedPunch where failed_punch_id <= @id");
+            cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@id", lastId));
+            LayerDB.ExecuteNonQuery(cmd);
         }
 
         public List<FailedPunch> getFailedPunches()

@@ -75,9 +75,9 @@ namespace DAO.DataBase.SQLite
                     command.Parameters.AddWithValue("@code" + index, (code ?? "").Trim().Trim('\''));
                     index++;
                 }
-                // All three statements run through this one reader call; failures are rolled back
-                // and logged, never rethrown, so callers get no signal.
-                command.ExecuteReader();
+                // All three statements run through this one call; failures are rolled back and
+                // logged, never rethrown, so callers get no signal.
+                command.ExecuteNonQuery();
                 transaction.Commit();
             }
             catch (SQLiteException exception)
@@ -141,7 +141,7 @@ namespace DAO.DataBase.SQLite
                     // Passed as a string and left null on insert, where the INSERT text does not
                     // use it.
                     command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_id", str));
-                    command.ExecuteReader();
+                    command.ExecuteNonQuery();
                     transaction.Commit();
                 }
                 catch (SQLiteException exception)

@@ -46,9 +46,7 @@ namespace DAO.DataBase.SQLite
                 cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_razon_social_name", razonSocial.Name.Trim()));
                 cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_razon_social_rut", razonSocial.Identifier.Trim()));
                 cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_razon_social_address", razonSocial.Address?.Trim()));
-                // ExecuteReader is used for a statement that returns no rows; the reader is never
-                // read or closed before Commit.
-                cmd.ExecuteReader();
+                cmd.ExecuteNonQuery();
                 trans.Commit();
             }
             catch (SQLiteException e)
@@ -96,7 +94,7 @@ namespace DAO.DataBase.SQLite
                 cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_razon_social_rut", razonSocial.Identifier.Trim()));
                 cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_razon_social_address", razonSocial.Address?.Trim()));
 
-                cmd.ExecuteReader();
+                cmd.ExecuteNonQuery();
                 trans.Commit();
             }
             catch (SQLiteException e)

@@ -12,14 +12,16 @@ namespace DAO.DataBase.SQLite
 {
     public class ScheduleDAO : IScheduleDAO
     {
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(typeof(ScheduleDAO));
 
         public void saveAttendance(List<Schedule> schedules, int persistent)
         {
+            SQLiteConnection con = new SQLiteConnection(LayerDB.ConnectionString);
+            SQLiteTransaction trx = null;
             try
             {
-                SQLiteConnection con = new SQLiteConnection(LayerDB.ConnectionString);
                 con.Open();
-                SQLiteTransaction trx = con.BeginTransaction();
+                trx = con.BeginTransaction();
                 SQLiteCommand cmd = con.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Transaction = trx;
@@ -42,22 +44,33 @@ namespace DAO.DataBase.SQLite
                     }
                     catch (Exception ex)
                     {
+                        // One schedule that can't be stored fails the whole save.
+                        throw;
                     }
                 }
                 trx.Commit();
             }
             catch (Exception ex)
             {
+                // A failed save keeps the schedules stored before it, and the caller is told.
+                if (trx != null) trx.Rollback();
+                Log.Error(ex);
+                throw;
+            }
+            finally
+            {
+                con.Close();
             }
         }
 
         public void saveUserAttendance(List<Schedule> schedules, int persistent,int user_id)
         {
+            SQLiteConnection con = new SQLiteConnection(LayerDB.ConnectionString);
+            SQLiteTransaction trx = null;
             try
             {
-                SQLiteConnection con = new SQLiteConnection(LayerDB.ConnectionString);
                 con.Open();
-                SQLiteTransaction trx = con.BeginTransaction();
+                trx = con.BeginTransaction();
                 SQLiteCommand cmd = con.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Transaction = trx;
@@ -81,12 +94,22 @@ namespace DAO.DataBase.SQLite
                     }
                     catch (Exception ex)
                     {
+                        // One schedule that can't be stored fails the whole save.
+                        throw;
                     }
                 }
                 trx.Commit();
             }
             catch (Exception ex)
             {
+                // A failed save keeps the schedules stored before it, and the caller is told.
+                if (trx != null) trx.Rollback();
+                Log.Error(ex);
+                throw;
+            }
+            finally
+            {
+                con.Close();
             }
         }
 

@@ -141,7 +141,7 @@ namespace DAO.DataBase.SQLite
 
                     string comandoDB = @"delete from supervisor where supervisor_rut not in (" + string.Join(",", names) + ");";
                     cmd.CommandText = comandoDB;
-                    cmd.ExecuteReader();
+                    cmd.ExecuteNonQuery();
                     transaction.Commit();
 
                 }

@@ -404,11 +404,10 @@ namespace DAO.DataBase.SQLite
                 // One parameter per code, named @user_code0, @user_code1 and so on; the returned
                 // string is spliced into both IN clauses below.
                 string arrayCodes = AddInParameters(command, "@user_code", codes);
-                // The union's second branch selects every user that has a matching group row, so a
-                // fingerprint is removed only when its owner is neither in the code list nor
-                // joined to any group; both statements run as one command text inside one
+                // A fingerprint is removed whenever its owner is not in the code list, like the
+                // owner itself below; both statements run as one command text inside one
                 // transaction.
-                string query = "delete from fingerprint where user_id not in (select u.user_id from user u where u.user_code in (" + arrayCodes + ") union select u.user_id from user u, user_group g where u.user_group_id = g.user_group_id );";
+                string query = "delete from fingerprint where user_id not in (select u.user_id from user u where u.user_code in (" + arrayCodes + "));";
                 // Every user whose code is not in the list is deleted; the parameter names are
                 // shared with the first statement, so both statements see the same values.
                 query += "delete from user where user_code not in (" + arrayCodes + ")";
@@ -416,7 +415,7 @@ namespace DAO.DataBase.SQLite
                 command.CommandText = query;
                 // Any failure in either statement rolls back both deletes, logs the exception and
                 // returns normally, so the caller is not told that nothing changed.
-                command.ExecuteReader();
+                command.ExecuteNonQuery();
                 dbTrans.Commit();
 
 
@@ -759,11 +758,14 @@ namespace DAO.DataBase.SQLite
             {
                 dbTrans.Rollback();
                 Log.Error(ex);
+                // The caller is told that the enrolment was not stored.
+                throw;
             }
             catch (Exception ex)
             {
                 dbTrans.Rollback();
                 Log.Error(ex);
+                throw;
             }
             finally
             {

@@ -65,11 +65,11 @@ namespace DTO
 
             int hashCode = this.Code.GetHashCode();
             int hashEnrolled = this.Enrolled.GetHashCode();
-            int hashGroup = this.Group.GetHashCode();
-            int hashFingerPrint = this.FingerPrints.GetHashCode();
-            int hashAttendances = this.Attendances.GetHashCode();
+            // Equals matches groups on Code only and looks into the prints, not at the
+            // collections themselves, so neither the group's Name nor the collections are hashed.
+            int hashGroup = this.Group.Code.GetHashCode();
             //Calculate the hash code for the user.
-            return hashFullName ^ hashRut ^ hashCode ^ hashEnrolled ^ hashGroup ^ hashFingerPrint ^ hashAttendances;
+            return hashFullName ^ hashRut ^ hashCode ^ hashEnrolled ^ hashGroup;
         }
 
 

@@ -212,9 +212,11 @@ namespace Helpers
         public static string GetMD5Hash(string input)
         {
             
-            MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
             byte[] bs = System.Text.Encoding.UTF8.GetBytes(input);
-            bs = x.ComputeHash(bs);
+            using (MD5CryptoServiceProvider x = new MD5CryptoServiceProvider())
+            {
+                bs = x.ComputeHash(bs);
+            }
             System.Text.StringBuilder s = new System.Text.StringBuilder();
             foreach (byte b in bs)
             {

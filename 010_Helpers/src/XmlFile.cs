@@ -49,8 +49,8 @@ namespace Helpers
             }
         }
         /// <summary>
-        /// Always returns true; a missing file, or one of three lines or fewer, is first rewritten
-        /// with defaults.
+        /// A missing file, or one of three lines or fewer, is first rewritten with defaults; false
+        /// only when a missing file could not be written.
         /// </summary>
         public static bool checkXmlFile()
         {
@@ -68,7 +68,7 @@ namespace Helpers
             }
 
             writeToXml();
-            return true;
+            return File.Exists(xmlPath);
         }
 
         /// <summary>

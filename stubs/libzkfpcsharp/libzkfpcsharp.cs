@@ -1,7 +1,9 @@
 // Stand-in for libzkfpcsharp, the ZKTeco fingerprint SDK (a device SDK no registry serves). It
-// holds the members that 005_DAOBiometricZK4500 calls and simulates one reader: the finger "on
-// the reader" is whatever a caller puts in SimulatedZkReader.FingerOnReader, a capture returns
-// that image and a template made from it, and templates match only when they are identical.
+// holds the members that 005_DAOBiometricZK4500 calls and simulates the readers named in
+// SimulatedZkReader.SerialNumbers: the finger "on the reader" is whatever a caller puts in
+// SimulatedZkReader.FingerOnReader, a capture returns that image and a template made from it, and
+// templates match only when they are identical. A reader open once can't be opened again until
+// it is closed, and a template longer than the capacity a caller gives is not acquired.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +14,8 @@ namespace libzkfpcsharp
 {
     public static class SimulatedZkReader
     {
-        public static string SerialNumber = "ZK4500-SIM-0001";
-        public static int DeviceCount = 1;
+        // One serial number per attached reader.
+        public static string[] SerialNumbers = { "ZK4500-SIM-0001" };
         public static int Width = 288;
         public static int Height = 371;
         // One grey byte per pixel, Width x Height.
@@ -37,6 +39,7 @@ namespace libzkfpcsharp
         private const int PARAM_SERIAL = 1103;
         private static bool initialised;
         private static int nextCache = 1;
+        private static readonly HashSet<IntPtr> open = new HashSet<IntPtr>();
         private static readonly Dictionary<IntPtr, Dictionary<int, byte[]>> caches = new Dictionary<IntPtr, Dictionary<int, byte[]>>();
 
         public static int Init()
@@ -53,22 +56,23 @@ namespace libzkfpcsharp
 
         public static int GetDeviceCount()
         {
-            return initialised ? SimulatedZkReader.DeviceCount : 0;
+            return initialised ? SimulatedZkReader.SerialNumbers.Length : 0;
         }
 
         public static IntPtr OpenDevice(int index)
         {
-            return initialised && index >= 0 && index < SimulatedZkReader.DeviceCount ? new IntPtr(index + 1) : IntPtr.Zero;
+            IntPtr device = new IntPtr(index + 1);
+            return initialised && index >= 0 && index < SimulatedZkReader.SerialNumbers.Length && open.Add(device) ? device : IntPtr.Zero;
         }
 
         public static int CloseDevice(IntPtr device)
         {
-            return zkfp.ZKFP_ERR_OK;
+            return open.Remove(device) ? zkfp.ZKFP_ERR_OK : zkfp.ZKFP_ERR_INVALID_HANDLE;
         }
 
         public static int GetParameters(IntPtr device, int code, byte[] value, ref int size)
         {
-            if (device == IntPtr.Zero)
+            if (!open.Contains(device))
             {
                 return zkfp.ZKFP_ERR_INVALID_HANDLE;
             }
@@ -77,7 +81,7 @@ namespace libzkfpcsharp
             {
                 case PARAM_WIDTH: data = BitConverter.GetBytes(SimulatedZkReader.Width); break;
                 case PARAM_HEIGHT: data = BitConverter.GetBytes(SimulatedZkReader.Height); break;
-                case PARAM_SERIAL: data = Encoding.UTF8.GetBytes(SimulatedZkReader.SerialNumber); break;
+                case PARAM_SERIAL: data = Encoding.UTF8.GetBytes(SimulatedZkReader.SerialNumbers[device.ToInt32() - 1]); break;
                 default: return zkfp.ZKFP_ERR_FAIL;
             }
             int length = Math.Min(data.Length, value.Length);
@@ -88,7 +92,7 @@ namespace libzkfpcsharp
 
         public static int SetParameters(IntPtr device, int code, byte[] value, int size)
         {
-            return device == IntPtr.Zero ? zkfp.ZKFP_ERR_INVALID_HANDLE : zkfp.ZKFP_ERR_OK;
+            return open.Contains(device) ? zkfp.ZKFP_ERR_OK : zkfp.ZKFP_ERR_INVALID_HANDLE;
         }
 
         public static bool ByteArray2Int(byte[] buffer, ref int value)
@@ -114,7 +118,7 @@ namespace libzkfpcsharp
         public static int AcquireFingerprint(IntPtr device, byte[] image, byte[] template, ref int size)
         {
             byte[] finger = SimulatedZkReader.FingerOnReader;
-            if (device == IntPtr.Zero || finger == null)
+            if (!open.Contains(device) || finger == null)
             {
                 return zkfp.ZKFP_ERR_CAPTURE;
             }
@@ -123,6 +127,10 @@ namespace libzkfpcsharp
             using (SHA256 sha = SHA256.Create())
             {
                 made = sha.ComputeHash(finger);
+            }
+            if (made.Length > size)
+            {
+                return zkfp.ZKFP_ERR_FAIL;
             }
             Array.Copy(made, template, made.Length);
             size = made.Length;

@@ -8,6 +8,7 @@ namespace IDAO.DataBase
     {
         bool addFailedPunch(User usuario, string deviceid, DateTime hora, string error);
         void cleanFailedPunches();
+        void cleanFailedPunches(int lastId);
         List<FailedPunch> getFailedPunches();
     }
 }
