@@ -1,5 +1,5 @@
 // Stand-in for DPUruNet, the DigitalPersona U.are.U SDK (a device SDK no registry serves). It
-// holds the members that 004_DAOBiometricUareU calls and simulates one reader: the finger "on
+// holds the members that DAO.Biometric.UareU calls and simulates one reader: the finger "on
 // the reader" is whatever a caller puts in SimulatedReader.FingerOnReader, a capture returns that
 // image and a template made from it, and templates match only when they are identical.
 using System;

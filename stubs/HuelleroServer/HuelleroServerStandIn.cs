@@ -1,5 +1,5 @@
 // Stand-in for the central server (HuelleroServer): a console program that hosts IHuelleroServer,
-// the contract of 007_DAO, with WCF's ServiceHost and BasicHttpBinding on a loopback address
+// the contract of DAO, with WCF's ServiceHost and BasicHttpBinding on a loopback address
 // taken from its own App.config. Only the operations the back end calls do the server's work,
 // on the stand-in's own data (a file in the service types' DataContract XML); what it receives
 // (enrolments, punches, failed punches) is kept and printed to the console, its record.

@@ -1,5 +1,5 @@
 // Stand-in for libzkfpcsharp, the ZKTeco fingerprint SDK (a device SDK no registry serves). It
-// holds the members that 005_DAOBiometricZK4500 calls and simulates the readers named in
+// holds the members that DAO.Biometric.ZK4500 calls and simulates the readers named in
 // SimulatedZkReader.SerialNumbers: the finger "on the reader" is whatever a caller puts in
 // SimulatedZkReader.FingerOnReader, a capture returns that image and a template made from it, and
 // templates match only when they are identical. A reader open once can't be opened again until
