@@ -61,10 +61,9 @@ namespace Business.Impl
                 // catch takes it, and the whole sync returns false.
                 List<String> listIds = this._DAOUser.FindAll().Select(uu => uu.Code).ToList();
                 List<int> uniqueids = new List<int>();
-                foreach (String id1 in listIds)
+                foreach (String code in listIds)
                 {
-                    int parsedId = int.Parse(id1);
-                    uniqueids.Add(parsedId);
+                    uniqueids.Add(int.Parse(code));
                 }
                 Log.Info("daovictoriaGetAllDATA");
                 // This first pass asks for data without fingerprints and sends the codes the
@@ -99,10 +98,9 @@ namespace Business.Impl
                     Log.Info("daovictoriaGetAllDATA Con Fingerprints Required");
                     listIds = list.Users.Select(uu => uu.Code).ToList();
                     uniqueids = new List<int>();
-                    foreach (String id1 in listIds)
+                    foreach (String code in listIds)
                     {
-                        int parsedId = int.Parse(id1);
-                        uniqueids.Add(parsedId);
+                        uniqueids.Add(int.Parse(code));
                     }
                     list = _DAOVictoria.GetAllData(id, true, uniqueids);
 
@@ -186,16 +184,16 @@ namespace Business.Impl
                     // The remote code list is re-sent whenever at least one user changed.
                     if (usersToUpdate.Count > 0)
                     {
-                        List<String> uusers = usersRemote.Select(u => "'" + u.Code + "'").ToList();
-                        _DAOUser.SynchronizeDeletedUsers(uusers);
+                        List<String> userCodes = usersRemote.Select(u => "'" + u.Code + "'").ToList();
+                        _DAOUser.SynchronizeDeletedUsers(userCodes);
                     }
 
                     // It is also re-sent when a local user has no remote match on both Rut and
                     // Code, even if nothing changed.
                     if (getListUserDisable(usersRemote, usersLocal).Count > 0)
                     {
-                        List<String> uusers = usersRemote.Select(u => "'" + u.Code + "'").ToList();
-                        _DAOUser.SynchronizeDeletedUsers(uusers);
+                        List<String> userCodes = usersRemote.Select(u => "'" + u.Code + "'").ToList();
+                        _DAOUser.SynchronizeDeletedUsers(userCodes);
                     }
                 }
                 else
@@ -219,8 +217,8 @@ namespace Business.Impl
 
                         // Supervisors are keyed by Rut, not Code, and this list is sent on every
                         // pass, even when no supervisor changed.
-                        List<String> suuser = bossRemote.Select(u => "'" + u.Rut + "'").ToList();
-                        _DAOSupervisor.SynchronizeDeletedSups(suuser);
+                        List<String> supervisorRuts = bossRemote.Select(u => "'" + u.Rut + "'").ToList();
+                        _DAOSupervisor.SynchronizeDeletedSups(supervisorRuts);
                 }
                 else
                 {
@@ -283,11 +281,10 @@ namespace Business.Impl
         [MethodImpl(MethodImplOptions.Synchronized)]
         public Boolean SynchronizeFingerPrint(int width, int height)
         {
-            bool retValue = true;
             ICollection<User> users = _DAOFingerPrint.FindNotSynchronized();
             if (users == null || users.Count == 0)
             {
-                return retValue;
+                return true;
             }
 
             foreach (User u in users)
@@ -298,7 +295,7 @@ namespace Business.Impl
                     // unsynchronized and are retried next time.
                     return true;
                 }
-                bool saveResult = false;
+                bool saveResult;
 
                 // At most the first two fingerprints are sent per user. Any beyond the second are
                 // still marked synchronized on success.
@@ -324,21 +321,19 @@ namespace Business.Impl
                 }
             }
 
-            return retValue;
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public bool SynchronizeAttendance()
         {
-            bool retValue = true;
-
             // Only one batch of up to ATTENDANCE_SYNCRONIZE_RECORD_NUMBER punches is sent per
             // call. Callers repeat the call to drain the backlog.
             ICollection<Attendance> attendances = this._DAOAttendanceDAO.Find(SystemConsts.ATTENDANCE_SYNCRONIZE_RECORD_NUMBER);
 
             if (attendances == null || attendances.Count == 0)
             {
-                return retValue;
+                return true;
             }
 
             if (!Syncronize)
@@ -354,25 +349,21 @@ namespace Business.Impl
             // are kept and the method still returns true.
             if (this._DAOVictoria.RegisterAttendance(attendances))
             {
-                List<String> listIds = attendances.Select(g => (g.Id).ToString()).ToList();
+                List<String> listIds = attendances.Select(g => g.Id.ToString()).ToList();
                 this._DAOAttendanceDAO.Delete(listIds);
             }
 
-                
-
-            return retValue;
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public bool SynchronizeFailedPunches()
         {
-            bool retValue = true;
-
             List<FailedPunch> failedPunches = this._DAOFailedPunch.getFailedPunches();
 
             if (failedPunches == null || failedPunches.Count == 0)
             {
-                return retValue;
+                return true;
             }
 
             if (!Syncronize)
@@ -387,7 +378,7 @@ namespace Business.Impl
                 // Only the failed punches sent are cleared; any added since the read stay.
                 this._DAOFailedPunch.cleanFailedPunches(failedPunches.Max(p => p.Id));
             }
-            return retValue;
+            return true;
         }
         /// <summary>
         /// Static, so StopSynchronize on any instance halts every instance's loops. Nothing here
@@ -404,7 +395,7 @@ namespace Business.Impl
         public void SynchronizeUserFingerprint(string rut, string id)
         {
             this._DAOVictoria.deviceId = id;
-            User remoteUser =this. _DAOVictoria.FindUserFingerPrints(rut, id);
+            User remoteUser = this._DAOVictoria.FindUserFingerPrints(rut, id);
 
 
             if (remoteUser != null)
@@ -555,14 +546,14 @@ namespace Business.Impl
 
             ICollection<User> usersDisable = new List<User>();
 
-            foreach (User remote in usersLocal)
+            foreach (User local in usersLocal)
             {
 
-                User u = usersRemote.Where(x => x.Rut==remote.Rut && x.Code == remote.Code).FirstOrDefault();
+                User u = usersRemote.Where(x => x.Rut==local.Rut && x.Code == local.Code).FirstOrDefault();
 
                 if (u == null)
                 {
-                    usersDisable.Add(remote);
+                    usersDisable.Add(local);
                 }
             }
             return usersDisable;
@@ -581,7 +572,7 @@ namespace Business.Impl
             try {
                 return   this._DAOVictoria.getUmbralDobleMarca(codigoHuellero);
             }
-            catch (Exception e) {
+            catch (Exception) {
                 return null;   
             }
         }
