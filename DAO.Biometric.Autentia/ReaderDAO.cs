@@ -130,7 +130,7 @@ namespace DAO.Biometric.Autentia
             
             public string ToJsonString()
             {
-                string json = "";
+                string json;
 
                 if (paramName != null)
                 {
@@ -147,7 +147,7 @@ namespace DAO.Biometric.Autentia
             public string formatParam()
             {
 
-                int num = -1;
+                int num;
                 if (int.TryParse(param, out num))
                 {
                     return num.ToString();
