@@ -120,7 +120,7 @@ namespace DAO.Biometric.UareU
             {
                 // Every stored print is imported again from its ANSI bytes. A print that fails to
                 // import adds null to the array, and the SDK then rejects the set.
-                DataResult<Fmd> dataResult = DPUruNet.Enrollment.CreateEnrollmentFmd(Constants.Formats.Fmd.ANSI, GetFingerprintMinutiaeDataArray(fingerList)); ;
+                DataResult<Fmd> dataResult = DPUruNet.Enrollment.CreateEnrollmentFmd(Constants.Formats.Fmd.ANSI, GetFingerprintMinutiaeDataArray(fingerList));
 
                 // On any non-success code the method returns null without logging it.
                 if (dataResult.ResultCode == Constants.ResultCode.DP_SUCCESS)
@@ -258,13 +258,11 @@ namespace DAO.Biometric.UareU
 
         private Reader GetReader(string readerId)
         {
-            Reader readerAux = null;
             ReaderCollection readers = ReaderCollection.GetReaders();
             if (readers != null)
             {
                 foreach (Reader reader in readers)
                 {
-                    Device device = new Device();
                     // Throws if readerId is null, and callers do not catch this. The first reader
                     // with a matching serial is returned.
                     if (readerId.Equals(reader.Description.SerialNumber))
@@ -274,7 +272,7 @@ namespace DAO.Biometric.UareU
                 }
             }
 
-            return readerAux;
+            return null;
         }
 
         private Boolean OpenReader(Reader currentReader)
