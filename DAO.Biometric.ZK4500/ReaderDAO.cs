@@ -23,7 +23,7 @@ namespace DAO.Biometric.ZK4500
         {
             // On failure the SDK is terminated right away and state keeps its earlier value, so
             // callers retry init.
-            if (zkfp2.Init() != 0)
+            if (zkfp2.Init() != zkfp.ZKFP_ERR_OK)
             {
                 zkfp2.Terminate();
                 return false;
@@ -81,10 +81,10 @@ namespace DAO.Biometric.ZK4500
             for (int i = 0; i < 3; i++)
             {
                 DBCache = zkfp2.DBInit();
-                if (DBCache != IntPtr.Zero && zkfp2.DBClear(DBCache) == 0) break;
+                if (DBCache != IntPtr.Zero && zkfp2.DBClear(DBCache) == zkfp.ZKFP_ERR_OK) break;
             }
 
-            int FID = 0, Score = 0, addres = 1;
+            int FID = 0, Score = 0, address = 1;
             // FP2 is a copy of the probe's minutiae, so the caller's array is never passed to
             // DBIdentify.
             byte[] FP2 = new byte[finger.MinutiaeData.Length];
@@ -95,8 +95,8 @@ namespace DAO.Biometric.ZK4500
                 // Addresses start at 1 and follow list order, so a cache id maps back to index
                 // id-1. With three stored prints at ids 1, 2 and 3, FID 2 returns
                 // FingerprintList[1].
-                zkfp2.DBAdd(DBCache, addres, f.MinutiaeData);
-                addres++;
+                zkfp2.DBAdd(DBCache, address, f.MinutiaeData);
+                address++;
             }
             // FID stays 0 when nothing matches, so both branches below are skipped and the list
             // comes back empty.
@@ -127,7 +127,7 @@ namespace DAO.Biometric.ZK4500
             for (int i = 0; i < 3; i++)
             {
                 DBCache = zkfp2.DBInit();
-                if (DBCache != IntPtr.Zero && zkfp2.DBClear(DBCache) == 0) break;
+                if (DBCache != IntPtr.Zero && zkfp2.DBClear(DBCache) == zkfp.ZKFP_ERR_OK) break;
             }
 
             // At least four prints are needed. The first three are merged into the template and
@@ -216,7 +216,7 @@ namespace DAO.Biometric.ZK4500
                     size = imgFingerprint.Length;
 
                     //Captura de huella dactilar digital
-                    while (zkfp2.AcquireFingerprint(foundReader, imgView, imgFingerprint, ref size) != 0)
+                    while (zkfp2.AcquireFingerprint(foundReader, imgView, imgFingerprint, ref size) != zkfp.ZKFP_ERR_OK)
                     {
                         Thread.Sleep(100);
                     }
