@@ -23,7 +23,6 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public void Save(AttendancePos attendanceP)
         {
-            ILog Log = LogManager.GetLogger(typeof(ScheduleDAO));
             string sql = null;
             if (attendanceP.Id == 0)
             {
@@ -179,16 +178,16 @@ namespace DAO.DataBase.SQLite
             List<int> exitoso = new List<int>();
 
                 // One "?" per rut, because OLE DB binds parameters by position, not by name.
-                string str = string.Join(",", rutEntrada.Select(r => "?"));
+                string entryPlaceholders = string.Join(",", rutEntrada.Select(r => "?"));
 
-                string str1 = string.Join(",", rutSalida.Select(r => "?"));
-                string fecha = @"E:\fasapos\data";
+                string exitPlaceholders = string.Join(",", rutSalida.Select(r => "?"));
+                string posDataFolder = @"E:\fasapos\data";
                 string query = @"UPDATE posempld.dbf 
-                               SET EMPPRES=1 WHERE EMPRUT IN ("+str+")";
+                               SET EMPPRES=1 WHERE EMPRUT IN ("+entryPlaceholders+")";
                 string query1 = @"UPDATE posempld.dbf 
-                               SET EMPPRES=0 WHERE EMPRUT IN ("+str1+")";
+                               SET EMPPRES=0 WHERE EMPRUT IN ("+exitPlaceholders+")";
 
-                using (OleDbConnection conn = new OleDbConnection("Provider=VFPOLEDB.1;Data Source=" + fecha))
+                using (OleDbConnection conn = new OleDbConnection("Provider=VFPOLEDB.1;Data Source=" + posDataFolder))
                 {
 
                     OleDbCommand cmd = new OleDbCommand(query, conn);

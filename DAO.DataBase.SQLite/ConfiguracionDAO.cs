@@ -14,36 +14,30 @@ namespace DAO.DataBase.SQLite
     public class ConfiguracionDAO : IConfiguracionDAO
     {
         /// <summary>
-        /// The logger is registered under GroupDAO's type, so any entries it wrote would appear
-        /// under that name.
-        /// </summary>
-        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(typeof(GroupDAO));
-        /// <summary>
         /// Returns the stored device code, creating and storing a random one on first call or when
         /// the stored code is blank.
         /// </summary>
         public string getDeviceID()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string storedCode = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["codigo_huellero"]);
+                storedCode = Commons.GetStringFromDb(row["codigo_huellero"]);
             }
-            if ((table.Rows.Count != 0) && !str.Trim().Equals(""))
+            if ((table.Rows.Count != 0) && !storedCode.Trim().Equals(""))
             {
-                return str;
+                return storedCode;
             }
             // A 9-character random string split into groups of 3, e.g. "ABCDEFGHI" may become
             // "ABC-DEF-GHI" if SplitInParts joins with a dash.
-            string str2 = Utils.SplitInParts(Utils.RandomString(9), 3);
+            string code = Utils.SplitInParts(Utils.RandomString(9), 3);
             // A blank code on an existing row is filled in place; a row is inserted only when the
             // table is empty.
             SQLiteCommand cmd = new SQLiteCommand(table.Rows.Count != 0 ? "update configuracion set codigo_huellero=@codigo;" : "insert into configuracion(codigo_huellero) values(@codigo)");
-            cmd.Parameters.AddWithValue("@codigo", str2);
-            str = str2;
+            cmd.Parameters.AddWithValue("@codigo", code);
             LayerDB.ExecuteNonQuery(cmd);
-            return str;
+            return code;
         }
 
         /// <summary>
@@ -53,45 +47,45 @@ namespace DAO.DataBase.SQLite
         public string getCloseBehaviour()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string value = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["closing_behaviour"]);
+                value = Commons.GetStringFromDb(row["closing_behaviour"]);
             }
-            return str;
+            return value;
         }
 
         public string getHasPOSIntegration()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string value = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["has_pos_integration"]);
+                value = Commons.GetStringFromDb(row["has_pos_integration"]);
             }
-            return str;
+            return value;
         }
 
         public string getIdentificationVerificationMode()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string value = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["verification_mode"]);
+                value = Commons.GetStringFromDb(row["verification_mode"]);
             }
-            return str;
+            return value;
         }
 
         public string getLenguaje()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string value = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["lenguaje"]);
+                value = Commons.GetStringFromDb(row["lenguaje"]);
             }
-            return str;
+            return value;
         }
 
         /// <summary>
@@ -100,23 +94,23 @@ namespace DAO.DataBase.SQLite
         public int getRememberSupervisor()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            int num = 0;
+            int value = 0;
             foreach (DataRow row in table.Rows)
             {
-                num = Commons.GetIntFromDb(row["remember_supervisor"]);
+                value = Commons.GetIntFromDb(row["remember_supervisor"]);
             }
-            return num;
+            return value;
         }
 
         public string getTicketFolder()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            string str = "";
+            string value = "";
             foreach (DataRow row in table.Rows)
             {
-                str = Commons.GetStringFromDb(row["ticket_folder"]);
+                value = Commons.GetStringFromDb(row["ticket_folder"]);
             }
-            return str;
+            return value;
         }
 
         /// <summary>
@@ -126,12 +120,12 @@ namespace DAO.DataBase.SQLite
         public int getUmbralDobleMarca()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select umbral_doble_marca from configuracion;"));
-            int num = 0;
+            int value = 0;
             foreach (DataRow row in table.Rows)
             {
-                num = Commons.GetIntFromDb(row["umbral_doble_marca"]);
+                value = Commons.GetIntFromDb(row["umbral_doble_marca"]);
             }
-            return num;
+            return value;
         }
 
         /// <summary>
@@ -140,12 +134,12 @@ namespace DAO.DataBase.SQLite
         public bool getValidatePunchesByPassword()
         {
             DataTable table = LayerDB.ExecuteQuery(new SQLiteCommand("select * from configuracion order by configuracion_id limit 1;"));
-            int num = 0;
+            int value = 0;
             foreach (DataRow row in table.Rows)
             {
-                num = Commons.GetIntFromDb(row["validate_punches_by_password"]);
+                value = Commons.GetIntFromDb(row["validate_punches_by_password"]);
             }
-            return (num == 1);
+            return (value == 1);
         }
 
         /// <summary>
@@ -153,25 +147,25 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public void setCloseBehaviour(int ClosingBehaviour)
         {
-            string str = "none";
+            string value = "none";
             switch (ClosingBehaviour)
             {
                 case 0:
-                    str = "none";
+                    value = "none";
                     break;
 
                 case 1:
-                    str = "minimize";
+                    value = "minimize";
                     break;
 
                 case 2:
-                    str = "close";
+                    value = "close";
                     break;
             }
             // With no rows in configuracion this update changes nothing, and the same holds for
             // every setter below.
             SQLiteCommand cmd = new SQLiteCommand("update configuracion set closing_behaviour=@closing_behaviour;");
-            cmd.Parameters.AddWithValue("@closing_behaviour", str);
+            cmd.Parameters.AddWithValue("@closing_behaviour", value);
             LayerDB.ExecuteNonQuery(cmd);
         }
 
@@ -180,23 +174,23 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public void setHasPOSIntegration(int HasPOSIntegration)
         {
-            string str = "none";
+            string value = "none";
             switch (HasPOSIntegration)
             {
                 case 0:
-                    str = "none";
+                    value = "none";
                     break;
 
                 case 1:
-                    str = "has";
+                    value = "has";
                     break;
 
                 case 2:
-                    str = "hasnt";
+                    value = "hasnt";
                     break;
             }
             SQLiteCommand cmd = new SQLiteCommand("update configuracion set has_pos_integration=@has_pos_integration;");
-            cmd.Parameters.AddWithValue("@has_pos_integration", str);
+            cmd.Parameters.AddWithValue("@has_pos_integration", value);
             LayerDB.ExecuteNonQuery(cmd);
         }
 
@@ -205,23 +199,23 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public void setIdentificationVerificationMode(int VerificationMode)
         {
-            string str = "waiting";
+            string value = "waiting";
             switch (VerificationMode)
             {
                 case 0:
-                    str = "jalravel";
+                    value = "jalravel";
                     break;
 
                 case 1:
-                    str = "autentia";
+                    value = "autentia";
                     break;
 
                 case 2:
-                    str = "zk4500";
+                    value = "zk4500";
                     break;
             }
             SQLiteCommand cmd = new SQLiteCommand("update configuracion set verification_mode=@verification_mode;");
-            cmd.Parameters.AddWithValue("@verification_mode", str);
+            cmd.Parameters.AddWithValue("@verification_mode", value);
             LayerDB.ExecuteNonQuery(cmd);
         }
 

@@ -16,24 +16,23 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public bool addFailedPunch(User usuario, string deviceid, DateTime hora, string error)
         {
-            log4net.ILog log = log4net.LogManager.GetLogger(typeof(FailedPunchDAO));
             SQLiteCommand cmd = new SQLiteCommand("insert into FailedPunch(user_id, punch_date, error, group_id, group_name, device_id)values(@userid,@date,@error, @group_id, @group_name, @device_id); select last_insert_rowid();");
             // Convert.ToInt32 throws if the user code is not numeric, so such a punch is never
             // recorded.
-            cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@userid", new int?(Convert.ToInt32(usuario.Code))));
+            cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@userid", Convert.ToInt32(usuario.Code)));
             cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@date", hora));
             cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@error", error));
-            int num = 0;
+            int groupId = 0;
             try
             {
                 // A missing or non-numeric group code leaves group_id at 0 instead of aborting the
                 // insert.
-                num = Convert.ToInt32(usuario.Group.Code);
+                groupId = Convert.ToInt32(usuario.Group.Code);
             }
             catch
             {
             }
-            cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@group_id", new int?(num)));
+            cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@group_id", groupId));
             // A user with no group is recorded with no group name.
             cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@group_name", usuario.Group?.Name));
             cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@device_id", deviceid));

@@ -50,7 +50,7 @@ namespace DAO.DataBase.SQLite
                 // filled in the same order in the loop below.
                 names.Add("@code" + names.Count);
             }
-            string str = string.Join(",", names);
+            string codeParameters = string.Join(",", names);
             SQLiteConnection connection = new SQLiteConnection(LayerDB.ConnectionString);
             connection.Open();
             SQLiteTransaction transaction = connection.BeginTransaction();
@@ -62,12 +62,12 @@ namespace DAO.DataBase.SQLite
                 // An empty codes list makes "in ()", which SQLite accepts as matching nothing;
                 // then only users in groups whose flag differs from LOCAL_FALSE keep their
                 // fingerprints and rows.
-                string str2 = "delete from fingerprint where user_id not in (select u.user_id from user u where u.user_group_id in (select g.user_group_id from user_group g where g.user_group_code in (" + str.Trim() + ") union select g.user_group_id from user_group g where g.user_group_local <> @user_group_local));";
-                str2 = str2 + "delete from user where user_group_id not in (select g.user_group_id from user_group g where g.user_group_code in (" + str.Trim() + ") union select g.user_group_id from user_group g where g.user_group_local <> @user_group_local);";
+                string sql = "delete from fingerprint where user_id not in (select u.user_id from user u where u.user_group_id in (select g.user_group_id from user_group g where g.user_group_code in (" + codeParameters.Trim() + ") union select g.user_group_id from user_group g where g.user_group_local <> @user_group_local));";
+                sql = sql + "delete from user where user_group_id not in (select g.user_group_id from user_group g where g.user_group_code in (" + codeParameters.Trim() + ") union select g.user_group_id from user_group g where g.user_group_local <> @user_group_local);";
                 // Only groups flagged LOCAL_FALSE are deleted; groups with any other flag survive
                 // whatever the server list holds.
-                str2 = str2 + "delete from user_group where user_group_code not in (" + str.Trim() + ") and user_group_local = @user_group_local;";
-                command.CommandText = str2;
+                sql = sql + "delete from user_group where user_group_code not in (" + codeParameters.Trim() + ") and user_group_local = @user_group_local;";
+                command.CommandText = sql;
                 command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_local", Consts.GroupConsts.LOCAL_FALSE));
                 int index = 0;
                 foreach (string code in codes)
@@ -116,31 +116,31 @@ namespace DAO.DataBase.SQLite
                     // The code is trimmed here and on save, so codes differing only in surrounding
                     // spaces map to the same row.
                     command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_code", group.Code.Trim()));
-                    string str = null;
+                    string groupId = null;
                     using (SQLiteDataReader reader = command.ExecuteReader())
                     {
                         // If several rows share the code, the last id read is the one updated.
                         while (reader.Read())
                         {
-                            str = Commons.GetStringFromDb(reader["user_group_id"]);
+                            groupId = Commons.GetStringFromDb(reader["user_group_id"]);
                         }
                     }
-                    string str2 = "";
-                    if ((str != null) && !"".Equals(str))
+                    string sql;
+                    if ((groupId != null) && !"".Equals(groupId))
                     {
-                        str2 = "UPDATE user_group set \r\n                                         user_group_name=@user_group_name\r\n                                        ,user_group_code=@user_group_code\r\n                                        ,user_group_local=@user_group_local\r\n                                            where user_group_id = @user_group_id; ";
+                        sql = "UPDATE user_group set \r\n                                         user_group_name=@user_group_name\r\n                                        ,user_group_code=@user_group_code\r\n                                        ,user_group_local=@user_group_local\r\n                                            where user_group_id = @user_group_id; ";
                     }
                     else
                     {
-                        str2 = "INSERT INTO user_group(user_group_name,user_group_code,user_group_local) VALUES(@user_group_name,@user_group_code,@user_group_local);";
+                        sql = "INSERT INTO user_group(user_group_name,user_group_code,user_group_local) VALUES(@user_group_name,@user_group_code,@user_group_local);";
                     }
-                    command.CommandText = str2;
+                    command.CommandText = sql;
                     command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_name", group.Name.Trim()));
                     command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_code", group.Code.Trim()));
                     command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_local", Consts.GroupConsts.LOCAL_FALSE));
                     // Passed as a string and left null on insert, where the INSERT text does not
                     // use it.
-                    command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_id", str));
+                    command.Parameters.Add(CommonsDB.CheckParameterStringValue("@user_group_id", groupId));
                     command.ExecuteNonQuery();
                     transaction.Commit();
                 }
