@@ -21,7 +21,6 @@ namespace DAO.DataBase.SQLite
         /// </summary>
         public void Save(Attendance attendance)
         {
-            ILog Log = LogManager.GetLogger(typeof(ScheduleDAO));
             string sql = null;
             if (attendance.Id == 0)
             {

@@ -104,7 +104,7 @@ namespace DAO.DataBase.SQLite
                         // The failed probe left the connection open, so it is closed before being
                         // reopened for the ALTER.
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
                         //En caso que no exista la columna attendance_time_trust se genera. 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -132,7 +132,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -185,7 +185,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -221,7 +221,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -254,7 +254,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -287,7 +287,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -319,7 +319,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
                         //En caso que no contenga insertar la columna
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -350,7 +350,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
                         //En caso que no contenga insertar la columna
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -411,7 +411,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         //Agregando la columna verification mode
                         using (SQLiteCommand command = connection.CreateCommand())
@@ -461,7 +461,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
 
                         //Agregando la columna umbral doble marca
                         using (var command = connection.CreateCommand())
@@ -561,7 +561,7 @@ namespace DAO.DataBase.SQLite
                     catch (Exception ex)
                     {
                         connection.Close();
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
                         //En caso que no contenga insertar la columna
                         using (SQLiteCommand command = connection.CreateCommand())
                         {
@@ -725,7 +725,7 @@ namespace DAO.DataBase.SQLite
                     // The failed probe leaves the connection open, so it is closed before being
                     // reopened for the ALTER.
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -752,7 +752,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -783,7 +783,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -811,7 +811,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -839,7 +839,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -868,7 +868,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -896,7 +896,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -926,7 +926,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 {
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
@@ -954,7 +954,7 @@ namespace DAO.DataBase.SQLite
                 catch (Exception ex)
                 { 
                     connection.Close();
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
 
                     using (SQLiteCommand command = connection.CreateCommand())
                     {

@@ -147,8 +147,7 @@ namespace DAO.DataBase.SQLite
 
             foreach (User use in users)
             {
-                List<DTO.FingerPrint> result = fingerPrints.Where(x => x.User.Code.Equals(use.Code)).ToList();
-                use.FingerPrints = result;
+                use.FingerPrints = fingerPrints.Where(x => x.User.Code.Equals(use.Code)).ToList();
             }
 
             return users;

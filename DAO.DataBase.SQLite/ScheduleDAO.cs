@@ -30,23 +30,16 @@ namespace DAO.DataBase.SQLite
                 cmd.CommandText = "Delete from  user_schedule";
                 cmd.ExecuteNonQuery();
 
+                // One schedule that can't be stored fails the whole save.
                 foreach (Schedule schedule in schedules)
                 {
-                    try
-                    {
-                        cmd.CommandText = "INSERT INTO user_schedule (user_id,start_hour,end_hour,schedule_description,schedule_persistent) values(@user,@start,@end,@desc,@persistent)";
-                        cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@user", schedule.ID_USUARIO));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@start", schedule.HORA_ENTRADA));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@end", schedule.HORA_SALIDA));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@desc", schedule.DESCRIPCION));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@persistent", persistent));
-                        cmd.ExecuteNonQuery();
-                    }
-                    catch (Exception ex)
-                    {
-                        // One schedule that can't be stored fails the whole save.
-                        throw;
-                    }
+                    cmd.CommandText = "INSERT INTO user_schedule (user_id,start_hour,end_hour,schedule_description,schedule_persistent) values(@user,@start,@end,@desc,@persistent)";
+                    cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@user", schedule.ID_USUARIO));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@start", schedule.HORA_ENTRADA));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@end", schedule.HORA_SALIDA));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@desc", schedule.DESCRIPCION));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@persistent", persistent));
+                    cmd.ExecuteNonQuery();
                 }
                 trx.Commit();
             }
@@ -80,23 +73,16 @@ namespace DAO.DataBase.SQLite
                 cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@user", user_id));
                 cmd.ExecuteNonQuery();
 
+                // One schedule that can't be stored fails the whole save.
                 foreach (Schedule schedule in schedules)
                 {
-                    try
-                    {
-                        cmd.CommandText = "INSERT INTO user_schedule (user_id,start_hour,end_hour,schedule_description,schedule_persistent) values(@user,@start,@end,@desc,@persistent)";
-                        cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@user", schedule.ID_USUARIO));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@start", schedule.HORA_ENTRADA));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@end", schedule.HORA_SALIDA));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@desc", schedule.DESCRIPCION));
-                        cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@persistent", persistent));
-                        cmd.ExecuteNonQuery();
-                    }
-                    catch (Exception ex)
-                    {
-                        // One schedule that can't be stored fails the whole save.
-                        throw;
-                    }
+                    cmd.CommandText = "INSERT INTO user_schedule (user_id,start_hour,end_hour,schedule_description,schedule_persistent) values(@user,@start,@end,@desc,@persistent)";
+                    cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@user", schedule.ID_USUARIO));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@start", schedule.HORA_ENTRADA));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterDateTimeValue("@end", schedule.HORA_SALIDA));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@desc", schedule.DESCRIPCION));
+                    cmd.Parameters.Add(CommonsDB.CheckParameterIntValue("@persistent", persistent));
+                    cmd.ExecuteNonQuery();
                 }
                 trx.Commit();
             }

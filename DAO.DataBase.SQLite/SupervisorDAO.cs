@@ -63,7 +63,7 @@ namespace DAO.DataBase.SQLite
                     cmd.CommandText = "select * from supervisor  where supervisor_rut = @supervisor_rut";
                     cmd.Parameters.Add(CommonsDB.CheckParameterStringValue("@supervisor_rut", sup.Rut));
 
-                    using (SQLiteDataReader dr = (SQLiteDataReader)cmd.ExecuteReader())
+                    using (SQLiteDataReader dr = cmd.ExecuteReader())
                     {
                         while (dr.Read())
                         {

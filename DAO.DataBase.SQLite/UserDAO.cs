@@ -875,8 +875,7 @@ namespace DAO.DataBase.SQLite
             {
                 // Each user scans the whole fingerprint list, so the cost grows with users times
                 // fingerprints; a user with a null code would throw here.
-                List<FingerPrint> fp_user = fingerprints.Where(x => x.User.Code.Equals(u.Code)).ToList();
-                u.FingerPrints = fp_user;
+                u.FingerPrints = fingerprints.Where(x => x.User.Code.Equals(u.Code)).ToList();
             }
             return users;
         }

@@ -71,7 +71,6 @@ namespace DAO.DataBase.SQLite.Helpers
 				// CloseConnection ties the connection's lifetime to the reader, and the finally
 				// block closes it again on failure.
 				var reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-				resultado = new DataTable();
 				resultado.Load(reader);
 				reader.Close();
 			}
@@ -103,7 +102,6 @@ namespace DAO.DataBase.SQLite.Helpers
 				conexao.Open();
 				var reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
 
-				resultado = new DataTable();
 				resultado.Load(reader);
 				reader.Close();
 			}
