@@ -45,7 +45,7 @@ namespace DAO.Service.Impl
                 catch { }
 
                 //fingerprints variable determines proceeding of business logic
-                HuelleroServer.Datos data = new HuelleroServer.Datos();
+                HuelleroServer.Datos data;
                 if (fingerprints)
                 {
                     int chunkSize = 50;
@@ -57,9 +57,8 @@ namespace DAO.Service.Impl
                         // caller's own List and not a copy.
                         idUsers.Sort();
 
-                        int chunkCount = new int();
-                        int offset = 50;
-                        chunkCount = 0;
+                        int chunkCount = 0;
+                        int offset = chunkSize;
                         HuelleroServer.Datos chunkedData = new HuelleroServer.Datos();
 
                         List<HuelleroServer.Usuario> chunkedUsuarios = new List<HuelleroServer.Usuario>();
@@ -79,9 +78,8 @@ namespace DAO.Service.Impl
                             else
                             {
                                 // Download Packets (Chunks)= idUsers/50
-                                HuelleroServer.Datos chunkPiece = new HuelleroServer.Datos();
                                 Log.Info("Chunked Download Packet:" + chunkCount.ToString());
-                                chunkPiece = huelleroServer.ObtenerDatosUsuariosTotalesHuellero_Dividido(id, fingerprints, idUsers.ToArray<int>(), offset, chunkCount);
+                                HuelleroServer.Datos chunkPiece = huelleroServer.ObtenerDatosUsuariosTotalesHuellero_Dividido(id, fingerprints, idUsers.ToArray<int>(), offset, chunkCount);
                                 // Add packet elements to Datos.usuarios
                                 chunkedUsuarios.AddRange(chunkPiece.usuarios);
                             }
@@ -91,10 +89,6 @@ namespace DAO.Service.Impl
                         chunkedData.usuarios = chunkedUsuarios.ToArray();
                         // Set data to compiled packet data
                         data = chunkedData;
-
-                        foreach (HuelleroServer.Usuario usuario in data.usuarios)
-                        {
-                        }
                     }
                     else
                     {
@@ -157,13 +151,13 @@ namespace DAO.Service.Impl
                                 group.Code = us.ID_GRUPO.ToString().Trim();
                                 if (us.password != null)
                                 {
-                                    user.password = us.password.ToString().Trim();
+                                    user.password = us.password.Trim();
                                 }
                                 else { user.password = ""; }
 
                                 if (us.tipoUsuario != null)
                                 {
-                                    user.tipoUsuario = us.tipoUsuario.ToString().Trim();
+                                    user.tipoUsuario = us.tipoUsuario.Trim();
                                 }
                                 else { user.tipoUsuario = ""; }
 
@@ -181,16 +175,16 @@ namespace DAO.Service.Impl
                                 user.Group = group;
 
                                 //fingerprints validation
-                                if (!VictoriaConsts.PENDING_ENROLLMENT == us.DEBE_REENROLAR_HUELLA)
+                                if (VictoriaConsts.ENROLLMENT_OK == us.DEBE_REENROLAR_HUELLA)
                                 {
                                     user.Enrolled = UserConsts.ENROLLED;
                                     //first finger
                                     if (us.enrolamiento != null)
                                     {
-                                        // A finger code of 0 means that slot is empty;
-                                        // SaveEnrollment writes 0 for a missing finger for the
-                                        // same reason.
-                                        if (us.enrolamiento.DEDO_ENROLADO1 != 0)
+                                        // A finger code of NOT_EXISTS_FINGER_PRINT means that
+                                        // slot is empty; SaveEnrollment writes it for a missing
+                                        // finger for the same reason.
+                                        if (us.enrolamiento.DEDO_ENROLADO1 != NOT_EXISTS_FINGER_PRINT)
                                         {
                                             FingerPrint fingerPrint = new FingerPrint();
                                             fingerPrint.MinutiaeData = us.enrolamiento.minucia1;
@@ -204,7 +198,7 @@ namespace DAO.Service.Impl
                                         }
 
                                         //second finger
-                                        if (us.enrolamiento.DEDO_ENROLADO2 != 0)
+                                        if (us.enrolamiento.DEDO_ENROLADO2 != NOT_EXISTS_FINGER_PRINT)
                                         {
                                             FingerPrint fingerPrint = new FingerPrint();
                                             fingerPrint.MinutiaeData = us.enrolamiento.minucia2;
@@ -284,7 +278,7 @@ namespace DAO.Service.Impl
                     enrolamiento.DEDO_ENROLADO1 = int.Parse(fingerPrint1.FingerPrintType);
                 }else
                 {
-                    enrolamiento.DEDO_ENROLADO1 = 0;
+                    enrolamiento.DEDO_ENROLADO1 = NOT_EXISTS_FINGER_PRINT;
                 }
 
                 if (fingerPrint2 != null)
@@ -294,7 +288,7 @@ namespace DAO.Service.Impl
                     enrolamiento.DEDO_ENROLADO2 = int.Parse(fingerPrint2.FingerPrintType);
                 }else
                 {
-                    enrolamiento.DEDO_ENROLADO2 = 0;
+                    enrolamiento.DEDO_ENROLADO2 = NOT_EXISTS_FINGER_PRINT;
                 }
 
                 enrolamiento.width = width;
@@ -361,7 +355,7 @@ namespace DAO.Service.Impl
         {
             try
             {
-                HuelleroServer.HuelleroServerClient huelleroSever = new HuelleroServer.HuelleroServerClient();
+                HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
                 List<HuelleroServer.IntentoMarcaje> intentoMarcajes = new List<HuelleroServer.IntentoMarcaje>();
                 HuelleroServer.IntentoMarcaje intentoMarcajeData = null;
                 if (failedPunches != null)
@@ -381,7 +375,7 @@ namespace DAO.Service.Impl
                 }
                 if (intentoMarcajes.Count > 0)
                 {
-                    huelleroSever.RegistrarIntentosFallidos(intentoMarcajes.ToArray());
+                    huelleroServer.RegistrarIntentosFallidos(intentoMarcajes.ToArray());
                 }
 
             }
@@ -403,8 +397,8 @@ namespace DAO.Service.Impl
             DTO.User user = null;
             try
             {
-                HuelleroServer.HuelleroServerClient huelleroSever = new HuelleroServer.HuelleroServerClient();
-                var data = huelleroSever.ObtenerUsuario(rut, id);
+                HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
+                var data = huelleroServer.ObtenerUsuario(rut, id);
                 if (VictoriaConsts.EXIT_CODE_OK.Equals(data.codigo_salida.ToString()))
                 {
                     user = new DTO.User();
@@ -422,13 +416,13 @@ namespace DAO.Service.Impl
                     user.empresaBase = data.empresaBase;
                     user.RAZON_SOCIAL = data.RAZON_SOCIAL;
                     //fingerprints validation
-                    if (!VictoriaConsts.PENDING_ENROLLMENT == data.DEBE_REENROLAR_HUELLA)
+                    if (VictoriaConsts.ENROLLMENT_OK == data.DEBE_REENROLAR_HUELLA)
                     {
                         user.Enrolled = UserConsts.ENROLLED;
                         //first finger
                         if (data.enrolamiento != null)
                         {
-                            if (data.enrolamiento.DEDO_ENROLADO1 != 0)
+                            if (data.enrolamiento.DEDO_ENROLADO1 != NOT_EXISTS_FINGER_PRINT)
                             {
                                 FingerPrint fingerPrint = new FingerPrint();
                                 fingerPrint.MinutiaeData = data.enrolamiento.minucia1;
@@ -439,7 +433,7 @@ namespace DAO.Service.Impl
                             }
 
                             //second finger
-                            if (data.enrolamiento.DEDO_ENROLADO2 != 0)
+                            if (data.enrolamiento.DEDO_ENROLADO2 != NOT_EXISTS_FINGER_PRINT)
                             {
                                 FingerPrint fingerPrint = new FingerPrint();
                                 fingerPrint.MinutiaeData = data.enrolamiento.minucia2;
@@ -471,10 +465,10 @@ namespace DAO.Service.Impl
         /// </summary>
         public DateTime SincronizarHora(string deviceId)
         {
-            HuelleroServer.HuelleroServerClient huelleroSever = new HuelleroServer.HuelleroServerClient();
+            HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
             try
             {
-                return huelleroSever.SincronizarHora(deviceId);
+                return huelleroServer.SincronizarHora(deviceId);
             }catch(Exception)
             {
                 return DateTime.MinValue;
@@ -486,9 +480,9 @@ namespace DAO.Service.Impl
         {
             try
             {
-                HuelleroServer.HuelleroServerClient huelleroSever = new HuelleroServer.HuelleroServerClient();
+                HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
                 // Returns the server's answer as is; -3 is returned locally when the call fails.
-                return huelleroSever.puedeMarcarEnHorarioLanvolio(idUser);
+                return huelleroServer.puedeMarcarEnHorarioLanvolio(idUser);
             }
             catch 
             {
@@ -499,14 +493,12 @@ namespace DAO.Service.Impl
 
         public List<Schedule> getSchedule(string id)
         {
-            DateTime date = DateTime.Now;
             HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
-            // The server's time replaces the local one, so schedules are asked for on the server's
-            // date; any failure here throws to the caller.
-            date = huelleroServer.SincronizarHora(id);
+            // Schedules are asked for on the server's date; any failure here throws to the caller.
+            DateTime date = huelleroServer.SincronizarHora(id);
             // Schedules are requested only for users already stored in the local SQLite database.
-            List<int> test = new UserDAO().FindIdsUserSQLLite();
-            HuelleroServer.Schedule[] schedules = huelleroServer.ObtenerTurnosHorarios2(date,id, test.ToArray());
+            List<int> userIds = new UserDAO().FindIdsUserSQLLite();
+            HuelleroServer.Schedule[] schedules = huelleroServer.ObtenerTurnosHorarios2(date,id, userIds.ToArray());
             List<Schedule> result_schedules = new List<Schedule>();
             foreach (var schedule in schedules)
             {
@@ -523,11 +515,10 @@ namespace DAO.Service.Impl
 
         public List<Schedule> getUserSchedule(string rut)
         {
-            DateTime date = DateTime.Now;
             HuelleroServer.HuelleroServerClient huelleroServer = new HuelleroServer.HuelleroServerClient();
             // This uses the deviceId property, which must be set before calling, unlike
             // getSchedule which takes the id as a parameter.
-            date = huelleroServer.SincronizarHora(deviceId);
+            DateTime date = huelleroServer.SincronizarHora(deviceId);
             HuelleroServer.Schedule[] schedules = huelleroServer.ObtenerTurnosHorariosUsuario(date, rut);
             List<Schedule> result_schedules = new List<Schedule>();
             foreach (var schedule in schedules)
