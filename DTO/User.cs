@@ -36,12 +36,12 @@ namespace DTO
             if (obj == null)
                 return false;
 
-            User g = obj as User;
+            User u = obj as User;
 
-            if (g == null)
+            if (u == null)
                 return false;
 
-            return isNotDifferent(g);
+            return isNotDifferent(u);
         }
 
         public bool Equals(User u)
@@ -122,7 +122,6 @@ namespace DTO
                     if (this.FingerPrints != null)
                     {
                         synchronizedFps = this.FingerPrints.Count(x => x.Synchronized.Equals(Consts.SynchronizedConsts.SYNCHRONIZED_TRUE));
-                        int notSynchronizedFps = this.FingerPrints.Count(x => x.Synchronized.Equals(Consts.SynchronizedConsts.SYNCHRONIZED_FALSE));
 
                     }
 
