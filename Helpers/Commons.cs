@@ -3,7 +3,6 @@ using System.Text;
 using System.Globalization;
 using System.Reflection;
 using System.Security.Cryptography;
-using Helpers;
 
 namespace Helpers
 {
@@ -220,7 +219,7 @@ namespace Helpers
             System.Text.StringBuilder s = new System.Text.StringBuilder();
             foreach (byte b in bs)
             {
-                s.Append(b.ToString("x2").ToLower());
+                s.Append(b.ToString("x2"));
             }
             return s.ToString();
         }
