@@ -43,7 +43,7 @@ namespace ContainerFacade
                 obj = Container.Resolve<T>();
             }
 
-            return (obj);
+            return obj;
         }
     }
 }
