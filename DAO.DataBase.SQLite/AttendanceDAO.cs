@@ -79,9 +79,9 @@ namespace DAO.DataBase.SQLite
             }
             // For ids "3", "x", "7" this yields "3,7". With no valid ids it is empty and the
             // statement becomes "in ()".
-            var joinAttendaIds = string.Join(",", numericIds);
+            var joinedAttendanceIds = string.Join(",", numericIds);
 
-            LayerDB.ExecuteNonQuery(new SQLiteCommand("delete from attendance where attendance_id in (" + joinAttendaIds + ")"));
+            LayerDB.ExecuteNonQuery(new SQLiteCommand("delete from attendance where attendance_id in (" + joinedAttendanceIds + ")"));
         }
 
         /// <summary>
